@@ -142,6 +142,14 @@ namespace TalraVex._8xx
 
 			return result;
 		}
+		/// <summary>
+		/// GetSettingFromReg with a failed read given as null instead of -1.
+		/// </summary>
+		private int? GetNullableSettingFromReg(int regType, string strRegSubKeyName, string strRegValueName)
+		{
+			int result = GetSettingFromReg(regType, strRegSubKeyName, strRegValueName);
+			return (result != -1) ? result : (int?)null;
+		}
 
 		#region Give access to private data(Device Id)
 		private int _nDeviceID;
@@ -1086,14 +1094,13 @@ namespace TalraVex._8xx
 
 		public void Get3FlicksActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str3FlicksActionRegName);
-			// GetSettingFromReg returns a plain int, so a failed read arrives here as -1 rather
-			// than null.
+			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlicksActionRegName);
+			// A failed read arrives here as null, so the action falls back to 0.
 			_n3FlicksAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 3PanFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str3FlicksEnableRegName);
-			// Any value other than 0, including a failed read's -1, counts as enabled.
+			result = GetNullableSettingFromReg(0, "Gesture", str3FlicksEnableRegName);
+			// Any value other than 0, including a failed read's null, counts as enabled.
 			_n3FlicksEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable3Pan");
 		}
@@ -1153,11 +1160,11 @@ namespace TalraVex._8xx
 
 		public void Get3FlickUpActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str3FlickUpActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlickUpActionRegName);
 			_n3FlickUpAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 3PanUpFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str3FlickUpEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str3FlickUpEnableRegName);
 			_n3FlickUpEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable3PanUp");
 
@@ -1223,11 +1230,11 @@ namespace TalraVex._8xx
 
 		public void Get3FlickDownActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str3FlickDownActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlickDownActionRegName);
 			_n3FlickDownAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 3PanDownFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str3FlickDownEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str3FlickDownEnableRegName);
 			_n3FlickDownEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable3PanDown");
 
@@ -1288,11 +1295,11 @@ namespace TalraVex._8xx
 
 		public void Get3FlickLeftActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str3FlickLeftActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlickLeftActionRegName);
 			_n3FlickLeftAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 3PanLeftFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str3FlickLeftEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str3FlickLeftEnableRegName);
 			_n3FlickLeftEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable3PanLeft");
 
@@ -1353,11 +1360,11 @@ namespace TalraVex._8xx
 
 		public void Get3FlickRightActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str3FlickRightActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlickRightActionRegName);
 			_n3FlickRightAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 3PanRightFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str3FlickRightEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str3FlickRightEnableRegName);
 			_n3FlickRightEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable3PanRight");
 
@@ -1418,11 +1425,11 @@ namespace TalraVex._8xx
 
 		public void Get3PressActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str3PressActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str3PressActionRegName);
 			_n3PressAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 3TapFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str3PressEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str3PressEnableRegName);
 			_n3PressEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable3Tap");
 
@@ -1466,11 +1473,11 @@ namespace TalraVex._8xx
 
 		public void Get4FlicksActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str4FlicksActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlicksActionRegName);
 			_n4FlicksAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 4PanFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str4FlicksEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str4FlicksEnableRegName);
 			_n4FlicksEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable4Pan");
 		}
@@ -1525,11 +1532,11 @@ namespace TalraVex._8xx
 
 		public void Get4FlickUpActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str4FlickUpActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlickUpActionRegName);
 			_n4FlickUpAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 4PanUpFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str4FlickUpEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str4FlickUpEnableRegName);
 			_n4FlickUpEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable4PanUp");
 
@@ -1590,11 +1597,11 @@ namespace TalraVex._8xx
 
 		public void Get4FlickDownActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str4FlickDownActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlickDownActionRegName);
 			_n4FlickDownAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 4PanDownFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str4FlickDownEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str4FlickDownEnableRegName);
 			_n4FlickDownEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable4PanDown");
 
@@ -1655,11 +1662,11 @@ namespace TalraVex._8xx
 
 		public void Get4FlickLeftActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str4FlickLeftActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlickLeftActionRegName);
 			_n4FlickLeftAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 4PanLeftFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str4FlickLeftEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str4FlickLeftEnableRegName);
 			_n4FlickLeftEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable4PanLeft");
 
@@ -1720,11 +1727,11 @@ namespace TalraVex._8xx
 
 		public void Get4FlickRightActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str4FlickRightActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlickRightActionRegName);
 			_n4FlickRightAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 4PanRightFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str4FlickRightEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str4FlickRightEnableRegName);
 			_n4FlickRightEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable4PanRight");
 
@@ -1785,11 +1792,11 @@ namespace TalraVex._8xx
 
 		public void Get4PressActionFromReg()
 		{
-			int? result = GetSettingFromReg(0, "Gesture", str4PressActionRegName);
+			int? result = GetNullableSettingFromReg(0, "Gesture", str4PressActionRegName);
 			_n4PressAction = result ?? 0;
 			DbgOut.WriteLineIf(result == null, "Read registry error 4TapFunc");
 
-			result = GetSettingFromReg(0, "Gesture", str4PressEnableRegName);
+			result = GetNullableSettingFromReg(0, "Gesture", str4PressEnableRegName);
 			_n4PressEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable4Tap");
 

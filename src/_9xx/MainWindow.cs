@@ -414,8 +414,17 @@ namespace TalraVex._9xx
 			SetRegWatch();
 		}
 
+		/// <summary>
+		/// Watches HKCU\SOFTWARE\Veltafen\Apoint through WMI, which knows the key only under
+		/// HKEY_USERS and the current user's SID.
+		/// </summary>
 		private void SetRegWatch()
 		{
+			string keyPath = System.Security.Principal.WindowsIdentity.GetCurrent().User.Value + "\\" + SPSettings.REGKEY_APOINT_ROOT;
+			WqlEventQuery query = new WqlEventQuery("SELECT * FROM RegistryKeyChangeEvent WHERE Hive = 'HKEY_USERS' AND KeyPath = '" + keyPath.Replace("\\", "\\\\") + "'");
+			registryWatcher = new ManagementEventWatcher(query);
+			registryWatcher.EventArrived += RegistryWatchHandleEvent;
+			registryWatcher.Start();
 		}
 
 		/// <summary>
@@ -428,6 +437,12 @@ namespace TalraVex._9xx
 
 		private void ClearRegWatch()
 		{
+			if (registryWatcher != null)
+			{
+				registryWatcher.Stop();
+				registryWatcher.Dispose();
+				registryWatcher = null;
+			}
 		}
 		#endregion ==None_HID_Event==
 		#endregion [Windows Event Handlers]
