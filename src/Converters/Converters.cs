@@ -38,13 +38,15 @@ namespace TalraVex.Converters
 		}
 
 		/// <summary>
-		/// Reads a struct from the start of the buffer; nTransBytesLen and nStructLen are computed
-		/// but not compared.
+		/// Reads a struct from the start of the buffer; throws ArgumentException when the buffer is
+		/// shorter than the struct's marshalled size.
 		/// </summary>
 		public static StructType ConverBytesToStruct<StructType>(byte[] bytesBuffer)
 		{
 			int nTransBytesLen = bytesBuffer.Length;
 			int nStructLen = Marshal.SizeOf(typeof(StructType));
+			if (nTransBytesLen < nStructLen)
+				throw new ArgumentException("The buffer is shorter than the struct.", "bytesBuffer");
 			IntPtr intPtrTransData = Marshal.AllocHGlobal(bytesBuffer.Length);
 			Marshal.Copy(bytesBuffer, 0, intPtrTransData, bytesBuffer.Length);
 			StructType objsResult = (StructType)Marshal.PtrToStructure(intPtrTransData, typeof(StructType));

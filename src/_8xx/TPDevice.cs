@@ -72,13 +72,13 @@ namespace TalraVex._8xx
 			return result;
 		}
 		/// <summary>
-		/// Reads a REG_SZ into a 50-char zero-filled buffer, with "default" used when the value is
-		/// absent. The returned string keeps its trailing '\0' padding, so callers comparing it
-		/// must trim at the first '\0'. Returns null for a non-string type or when the read throws.
+		/// Reads a REG_SZ into a zero-filled buffer of MAX_PATH (260) chars, with "default" used
+		/// when the value is absent, and returns the text before the first '\0'. Returns null for a
+		/// non-string type or when the read throws.
 		/// </summary>
 		private string GetSettingFromRegSz(int regType, string strRegSubKeyName, string strRegValueName) 
 		{
-			string strBuffer = new string('\0', 50);
+			string strBuffer = new string('\0', 260);
 			string defaultStr = "default";
 			string result = null;
 			ulong cbValue = 0;
@@ -93,7 +93,7 @@ namespace TalraVex._8xx
 				if (regType == 1)//sz
 				{
 					ImportFunctions.rpc_read_reg_sz(0, strRegKey, strRegValueName, (ulong)(strBuffer.Length), strBuffer, ref cbValue, defaultStr, (ulong)defaultStr.Length);
-					result = strBuffer;
+					result = strBuffer.Substring(0, strBuffer.IndexOf('\0'));
 				}
 				else
 					return null;
@@ -1168,7 +1168,7 @@ namespace TalraVex._8xx
 			_n3FlickUpEnable = result != 0 ? true : false;
 			DbgOut.WriteLineIf(result == null, "Read registry error Enable3PanUp");
 
-			// The path comes back padded to 50 chars with '\0', or as null when the read throws.
+			// The path comes back without its '\0' terminator, or as null when the read throws.
 			// The path property returns "" for null.
 			_str3FlickUpActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickUpActionPathRegName);
 			DbgOut.WriteLineIf(_str3FlickUpActionPath == null, "Read registry error 3PanUpSettingEx");

@@ -56,6 +56,7 @@ namespace TalraVex.Tests
 
 			Assert.Equal(new byte[] { 7, 4, 3, 2, 1, 6, 5 }, bytes);
 			Assert.Equal(caps, TypeConvert.ConverBytesToStruct<PackedCaps>(bytes));
+			Assert.Throws<System.ArgumentException>(() => TypeConvert.ConverBytesToStruct<PackedCaps>(new byte[] { 7, 4, 3 }));
 		}
 	}
 }

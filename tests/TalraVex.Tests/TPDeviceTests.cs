@@ -84,8 +84,9 @@ namespace TalraVex.Tests
 		[Fact]
 		public void GestureActionSetsItsEnableFlagAndBackgroundAppStoresItsPath()
 		{
+			const string path = @"C:\Program Files\Veltafen Tools\Gestures\background-launcher.exe";
 			var saved = new TPDevice();
-			saved.str3PressActionPath = @"C:\Tools\launcher.exe";
+			saved.str3PressActionPath = path;
 			saved.n3PressAction = 6;
 
 			var loaded = new TPDevice();
@@ -93,7 +94,10 @@ namespace TalraVex.Tests
 
 			Assert.Equal(1, Stored(@"\Gesture", "Enable3Tap"));
 			Assert.Equal(6, loaded.n3PressAction);
-			Assert.Equal(@"C:\Tools\launcher.exe", loaded.str3PressActionPath.TrimEnd('\0'));
+			Assert.Equal(path, loaded.str3PressActionPath);
+
+			loaded.n3PressAction = 6;
+			Assert.Equal(path, Stored(@"\Gesture", "3TapSettingEx"));
 
 			saved.n3PressAction = 0;
 			loaded.Get3PressActionFromReg();
