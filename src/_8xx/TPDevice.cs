@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 
 namespace TalraVex._8xx
 {
@@ -1097,12 +1098,12 @@ namespace TalraVex._8xx
 			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlicksActionRegName);
 			// A failed read arrives here as null, so the action falls back to 0.
 			_n3FlicksAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 3PanFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 3PanFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlicksEnableRegName);
 			// Any value other than 0, including a failed read's null, counts as enabled.
 			_n3FlicksEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable3Pan");
+			Debug.WriteLineIf(result == null, "Read registry error Enable3Pan");
 		}
 
 		public int n3FlicksAction
@@ -1162,16 +1163,16 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlickUpActionRegName);
 			_n3FlickUpAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 3PanUpFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 3PanUpFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlickUpEnableRegName);
 			_n3FlickUpEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable3PanUp");
+			Debug.WriteLineIf(result == null, "Read registry error Enable3PanUp");
 
 			// The path comes back without its '\0' terminator, or as null when the read throws.
 			// The path property returns "" for null.
 			_str3FlickUpActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickUpActionPathRegName);
-			DbgOut.WriteLineIf(_str3FlickUpActionPath == null, "Read registry error 3PanUpSettingEx");
+			Debug.WriteLineIf(_str3FlickUpActionPath == null, "Read registry error 3PanUpSettingEx");
 		}
 
 		public int n3FlickUpAction
@@ -1232,14 +1233,14 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlickDownActionRegName);
 			_n3FlickDownAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 3PanDownFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 3PanDownFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlickDownEnableRegName);
 			_n3FlickDownEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable3PanDown");
+			Debug.WriteLineIf(result == null, "Read registry error Enable3PanDown");
 
 			_str3FlickDownActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickDownActionPathRegName);
-			DbgOut.WriteLineIf(_str3FlickDownActionPath == null, "Read registry error 3PanDownSettingEx");
+			Debug.WriteLineIf(_str3FlickDownActionPath == null, "Read registry error 3PanDownSettingEx");
 		}
 
 		public int n3FlickDownAction
@@ -1297,14 +1298,14 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlickLeftActionRegName);
 			_n3FlickLeftAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 3PanLeftFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 3PanLeftFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlickLeftEnableRegName);
 			_n3FlickLeftEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable3PanLeft");
+			Debug.WriteLineIf(result == null, "Read registry error Enable3PanLeft");
 
 			_str3FlickLeftActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickLeftActionPathRegName);
-			DbgOut.WriteLineIf(_str3FlickLeftActionPath == null, "Read registry error 3PanLeftSettingEx");
+			Debug.WriteLineIf(_str3FlickLeftActionPath == null, "Read registry error 3PanLeftSettingEx");
 		}
 
 		public int n3FlickLeftAction
@@ -1362,14 +1363,14 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str3FlickRightActionRegName);
 			_n3FlickRightAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 3PanRightFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 3PanRightFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlickRightEnableRegName);
 			_n3FlickRightEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable3PanRight");
+			Debug.WriteLineIf(result == null, "Read registry error Enable3PanRight");
 
 			_str3FlickRightActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickRightActionPathRegName);
-			DbgOut.WriteLineIf(_str3FlickRightActionPath == null, "Read registry error 3PanRightSettingEx");
+			Debug.WriteLineIf(_str3FlickRightActionPath == null, "Read registry error 3PanRightSettingEx");
 		}
 
 		public int n3FlickRightAction
@@ -1427,14 +1428,14 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str3PressActionRegName);
 			_n3PressAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 3TapFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 3TapFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3PressEnableRegName);
 			_n3PressEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable3Tap");
+			Debug.WriteLineIf(result == null, "Read registry error Enable3Tap");
 
 			_str3PressActionPath = GetSettingFromRegSz(1, "Gesture", str3PressActionPathRegName);
-			DbgOut.WriteLineIf(_str3PressActionPath == null, "Read registry error 3TapSettingEx");
+			Debug.WriteLineIf(_str3PressActionPath == null, "Read registry error 3TapSettingEx");
 		}
 
 		public int n3PressAction
@@ -1475,11 +1476,11 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlicksActionRegName);
 			_n4FlicksAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 4PanFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 4PanFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlicksEnableRegName);
 			_n4FlicksEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable4Pan");
+			Debug.WriteLineIf(result == null, "Read registry error Enable4Pan");
 		}
 
 		public int n4FlicksAction
@@ -1534,14 +1535,14 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlickUpActionRegName);
 			_n4FlickUpAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 4PanUpFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 4PanUpFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlickUpEnableRegName);
 			_n4FlickUpEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable4PanUp");
+			Debug.WriteLineIf(result == null, "Read registry error Enable4PanUp");
 
 			_str4FlickUpActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickUpActionPathRegName);
-			DbgOut.WriteLineIf(_str4FlickUpActionPath == null, "Read registry error 4PanUpSettingEx");
+			Debug.WriteLineIf(_str4FlickUpActionPath == null, "Read registry error 4PanUpSettingEx");
 		}
 
 		public int n4FlickUpAction
@@ -1599,14 +1600,14 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlickDownActionRegName);
 			_n4FlickDownAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 4PanDownFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 4PanDownFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlickDownEnableRegName);
 			_n4FlickDownEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable4PanDown");
+			Debug.WriteLineIf(result == null, "Read registry error Enable4PanDown");
 
 			_str4FlickDownActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickDownActionPathRegName);
-			DbgOut.WriteLineIf(_str4FlickDownActionPath == null, "Read registry error 4PanDownSettingEx");
+			Debug.WriteLineIf(_str4FlickDownActionPath == null, "Read registry error 4PanDownSettingEx");
 		}
 
 		public int n4FlickDownAction
@@ -1664,14 +1665,14 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlickLeftActionRegName);
 			_n4FlickLeftAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 4PanLeftFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 4PanLeftFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlickLeftEnableRegName);
 			_n4FlickLeftEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable4PanLeft");
+			Debug.WriteLineIf(result == null, "Read registry error Enable4PanLeft");
 
 			_str4FlickLeftActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickLeftActionPathRegName);
-			DbgOut.WriteLineIf(_str4FlickLeftActionPath == null, "Read registry error 4PanLeftSettingEx");
+			Debug.WriteLineIf(_str4FlickLeftActionPath == null, "Read registry error 4PanLeftSettingEx");
 		}
 
 		public int n4FlickLeftAction
@@ -1729,14 +1730,14 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str4FlickRightActionRegName);
 			_n4FlickRightAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 4PanRightFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 4PanRightFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlickRightEnableRegName);
 			_n4FlickRightEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable4PanRight");
+			Debug.WriteLineIf(result == null, "Read registry error Enable4PanRight");
 
 			_str4FlickRightActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickRightActionPathRegName);
-			DbgOut.WriteLineIf(_str4FlickRightActionPath == null, "Read registry error 4PanRightSettingEx");
+			Debug.WriteLineIf(_str4FlickRightActionPath == null, "Read registry error 4PanRightSettingEx");
 		}
 
 		public int n4FlickRightAction
@@ -1794,14 +1795,14 @@ namespace TalraVex._8xx
 		{
 			int? result = GetNullableSettingFromReg(0, "Gesture", str4PressActionRegName);
 			_n4PressAction = result ?? 0;
-			DbgOut.WriteLineIf(result == null, "Read registry error 4TapFunc");
+			Debug.WriteLineIf(result == null, "Read registry error 4TapFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4PressEnableRegName);
 			_n4PressEnable = result != 0 ? true : false;
-			DbgOut.WriteLineIf(result == null, "Read registry error Enable4Tap");
+			Debug.WriteLineIf(result == null, "Read registry error Enable4Tap");
 
 			_str4PressActionPath = GetSettingFromRegSz(1, "Gesture", str4PressActionPathRegName);
-			DbgOut.WriteLineIf(_str4PressActionPath == null, "Read registry error 4TapSettingEx");
+			Debug.WriteLineIf(_str4PressActionPath == null, "Read registry error 4TapSettingEx");
 		}
 
 		public int n4PressAction
