@@ -35,9 +35,9 @@ namespace TalraVex._9xx
 		private const string RightBtnActionValue_RegName = "RightBtnAction";
 
 		/// <summary>
-		/// Starts equal to the default constant so a missing registry value keeps the default.
+		/// Starts at the default so a missing registry value keeps it.
 		/// </summary>
-		private static int _PointerSpeedValue = 5;
+		private static int _PointerSpeedValue = DefaultPointerSpeedValue;
 		public static int PointerSpeedValue
 		{
 			get { return _PointerSpeedValue; }
@@ -48,7 +48,7 @@ namespace TalraVex._9xx
 			}
 		}
 
-		private static bool _IsEnableTap = false;
+		private static bool _IsEnableTap = DefaultIsEnableTap;
 		public static bool IsEnableTap
 		{
 			get { return _IsEnableTap; }
@@ -60,7 +60,7 @@ namespace TalraVex._9xx
 			}
 		}
 
-		private static bool _IsEnableDrag = false;
+		private static bool _IsEnableDrag = DefaultIsEnableDrag;
 		public static bool IsEnableDrag
 		{
 			get { return _IsEnableDrag; }
@@ -71,7 +71,7 @@ namespace TalraVex._9xx
 			}
 		}
 
-		private static int _TouchTapSpeedValue = 2;
+		private static int _TouchTapSpeedValue = DefaultTouchTapSpeedValue;
 		public static int TouchTapSpeedValue
 		{
 			get { return _TouchTapSpeedValue; }
@@ -82,7 +82,7 @@ namespace TalraVex._9xx
 			}
 		}
 
-		private static int _LeftBtnActionValue = 1;
+		private static int _LeftBtnActionValue = DefaultLeftBtnActionValue;
 		public static int LeftBtnActionValue
 		{
 			get { return _LeftBtnActionValue; }
@@ -93,7 +93,7 @@ namespace TalraVex._9xx
 			}
 		}
 
-		private static int _MiddleBtnActionValue = 3;
+		private static int _MiddleBtnActionValue = DefaultMiddleBtnActionValue;
 		public static int MiddleBtnActionValue
 		{
 			get { return _MiddleBtnActionValue; }
@@ -104,7 +104,7 @@ namespace TalraVex._9xx
 			}
 		}
 
-		private static int _RightBtnActionValue = 2;
+		private static int _RightBtnActionValue = DefaultRightBtnActionValue;
 		public static int RightBtnActionValue
 		{
 			get { return _RightBtnActionValue; }
@@ -198,18 +198,18 @@ namespace TalraVex._9xx
 		}
 
 		/// <summary>
-		/// Puts the fields back to the same numbers as the Default constants and saves them all.
+		/// Puts the fields back to the Default constants and saves them all.
 		/// </summary>
 		public static int set_default()
 		{
 			// Fields are written directly so the setters do not save each value twice.
-			_PointerSpeedValue = 5;
-			_TouchTapSpeedValue = 2;
-			_IsEnableTap = false;
-			_IsEnableDrag = false;
-			_LeftBtnActionValue = 1;
-			_MiddleBtnActionValue = 3;
-			_RightBtnActionValue = 2;
+			_PointerSpeedValue = DefaultPointerSpeedValue;
+			_TouchTapSpeedValue = DefaultTouchTapSpeedValue;
+			_IsEnableTap = DefaultIsEnableTap;
+			_IsEnableDrag = DefaultIsEnableDrag;
+			_LeftBtnActionValue = DefaultLeftBtnActionValue;
+			_MiddleBtnActionValue = DefaultMiddleBtnActionValue;
+			_RightBtnActionValue = DefaultRightBtnActionValue;
 
 			SaveSettingToReg(_PointerSpeedValue, "", PointerSpeedValue_RegName);
 			SaveSettingToReg(_TouchTapSpeedValue, "", TouchTapSpeedValue_RegName);
