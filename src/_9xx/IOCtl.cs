@@ -44,8 +44,8 @@ namespace TalraVex._9xx
 		/// </summary>
 		public static void ioctl_set_speed(uint value)
 		{
-			System.Collections.Generic.List<byte> _tmpss = new System.Collections.Generic.List<byte>();
-			_tmpss.Clear();
+			System.Collections.Generic.List<byte> inputBytes = new System.Collections.Generic.List<byte>();
+			inputBytes.Clear();
 			uint[] values = new uint[] { 0, 1, value };
 
 			for (int i=0;i< values.Length;i++)
@@ -53,11 +53,11 @@ namespace TalraVex._9xx
 				var value_bytes = BitConverter.GetBytes(values[i]);
 				for (int index = 0; index < value_bytes.Length; index++)
 				{
-					_tmpss.Add(value_bytes[index]);
+					inputBytes.Add(value_bytes[index]);
 				}
 			}
 
-			Byte[] inputBuffer = _tmpss.ToArray();
+			Byte[] inputBuffer = inputBytes.ToArray();
 
 			vhid.CallVxHid(IOCTL_MOUSE_SET_SPEED, inputBuffer, (UInt32)inputBuffer.Length, null, 0);
 		}
@@ -69,8 +69,8 @@ namespace TalraVex._9xx
 		/// </summary>
 		public static void ioctl_set_sp_tap_settings(uint drag_enable, uint tap_level)
 		{
-			System.Collections.Generic.List<byte> _tmpss = new System.Collections.Generic.List<byte>();
-			_tmpss.Clear();
+			System.Collections.Generic.List<byte> inputBytes = new System.Collections.Generic.List<byte>();
+			inputBytes.Clear();
 			uint[] values = new uint[] { drag_enable, tap_level };
 
 			for (int i = 0; i < values.Length; i++)
@@ -78,11 +78,11 @@ namespace TalraVex._9xx
 				var value_bytes = BitConverter.GetBytes(values[i]);
 				for (int index = 0; index < value_bytes.Length; index++)
 				{
-					_tmpss.Add(value_bytes[index]);
+					inputBytes.Add(value_bytes[index]);
 				}
 			}
 
-			Byte[] inputBuffer = _tmpss.ToArray();
+			Byte[] inputBuffer = inputBytes.ToArray();
 
 			vhid.CallVxHid(IOCTL_MOUSE_SET_SP_TAP_SETTINGS, inputBuffer, (UInt32)inputBuffer.Length, null, 0);
 		}
@@ -99,8 +99,8 @@ namespace TalraVex._9xx
 		/// </summary>
 		public static void ioctl_set_sp_button_function_ex(uint fun_left, uint fun_middle, uint fun_right)
 		{
-			System.Collections.Generic.List<byte> _tmpss = new System.Collections.Generic.List<byte>();
-			_tmpss.Clear();
+			System.Collections.Generic.List<byte> inputBytes = new System.Collections.Generic.List<byte>();
+			inputBytes.Clear();
 			uint[] values = new uint[] { fun_left, fun_middle, fun_right };
 
 			for (int i = 0; i < values.Length; i++)
@@ -108,11 +108,11 @@ namespace TalraVex._9xx
 				var value_bytes = BitConverter.GetBytes(values[i]);
 				for (int index = 0; index < value_bytes.Length; index++)
 				{
-					_tmpss.Add(value_bytes[index]);
+					inputBytes.Add(value_bytes[index]);
 				}
 			}
 
-			Byte[] inputBuffer = _tmpss.ToArray();
+			Byte[] inputBuffer = inputBytes.ToArray();
 
 			vhid.CallVxHid(IOCTL_MOUSE_SET_SP_BTNFUNC_EX, inputBuffer, (UInt32)inputBuffer.Length, null, 0);
 		}
