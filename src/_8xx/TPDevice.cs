@@ -1091,7 +1091,7 @@ namespace TalraVex._8xx
 		private const string str3FlicksActionRegName = "3PanFunc";
 		private const string str3FlicksEnableRegName = "Enable3Pan";
 		private int _n3FlicksAction;
-		private bool _n3FlicksEnable;
+		private bool _b3FlicksEnable;
 
 		public void Get3FlicksActionFromReg()
 		{
@@ -1102,7 +1102,7 @@ namespace TalraVex._8xx
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlicksEnableRegName);
 			// Any value other than 0, including a failed read's null, counts as enabled.
-			_n3FlicksEnable = result != 0 ? true : false;
+			_b3FlicksEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable3Pan");
 		}
 
@@ -1112,7 +1112,7 @@ namespace TalraVex._8xx
 			{
 				// When the enable flag is off, the getter reports 0 whatever action code is
 				// cached. A UI round trip then treats a disabled gesture as "no action".
-				if (_n3FlicksEnable == false)
+				if (_b3FlicksEnable == false)
 					return 0;
 				return _n3FlicksAction;
 			}
@@ -1127,10 +1127,10 @@ namespace TalraVex._8xx
 				// The enable flag is kept in step with the action code: any nonzero action turns
 				// it on and zero turns it off. It is written only when that derived state differs
 				// from the cached flag, so a repeated set costs no registry writes.
-				if (_n3FlicksEnable != (_n3FlicksAction != 0 ? true : false))
+				if (_b3FlicksEnable != (_n3FlicksAction != 0 ? true : false))
 				{
-					_n3FlicksEnable = _n3FlicksAction != 0 ? true : false;
-					SaveSettingToReg(_n3FlicksEnable ? 1 : 0, "Gesture", str3FlicksEnableRegName);
+					_b3FlicksEnable = _n3FlicksAction != 0 ? true : false;
+					SaveSettingToReg(_b3FlicksEnable ? 1 : 0, "Gesture", str3FlicksEnableRegName);
 				}
 			}
 		}
@@ -1157,7 +1157,7 @@ namespace TalraVex._8xx
 		private const string str3FlickUpActionRegName = "3PanUpFunc";
 		private const string str3FlickUpEnableRegName = "Enable3PanUp";
 		private int _n3FlickUpAction;
-		private bool _n3FlickUpEnable;
+		private bool _b3FlickUpEnable;
 
 		public void Get3FlickUpActionFromReg()
 		{
@@ -1166,7 +1166,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 3PanUpFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlickUpEnableRegName);
-			_n3FlickUpEnable = result != 0 ? true : false;
+			_b3FlickUpEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable3PanUp");
 
 			// The path comes back without its '\0' terminator, or as null when the read throws.
@@ -1179,7 +1179,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n3FlickUpEnable == false)
+				if (_b3FlickUpEnable == false)
 					return 0;
 				return _n3FlickUpAction;
 			}
@@ -1191,10 +1191,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n3FlickUpAction, "Gesture", str3FlickUpActionRegName);
 				}
 
-				if (_n3FlickUpEnable != (_n3FlickUpAction != 0 ? true : false))
+				if (_b3FlickUpEnable != (_n3FlickUpAction != 0 ? true : false))
 				{
-					_n3FlickUpEnable = _n3FlickUpAction != 0 ? true : false;
-					SaveSettingToReg(_n3FlickUpEnable ? 1 : 0, "Gesture", str3FlickUpEnableRegName);
+					_b3FlickUpEnable = _n3FlickUpAction != 0 ? true : false;
+					SaveSettingToReg(_b3FlickUpEnable ? 1 : 0, "Gesture", str3FlickUpEnableRegName);
 				}
 
 				// Action code 6 also stores the path string under the matching "SettingEx" value.
@@ -1227,7 +1227,7 @@ namespace TalraVex._8xx
 		private const string str3FlickDownActionRegName = "3PanDownFunc";
 		private const string str3FlickDownEnableRegName = "Enable3PanDown";
 		private int _n3FlickDownAction;
-		private bool _n3FlickDownEnable;
+		private bool _b3FlickDownEnable;
 
 		public void Get3FlickDownActionFromReg()
 		{
@@ -1236,7 +1236,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 3PanDownFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlickDownEnableRegName);
-			_n3FlickDownEnable = result != 0 ? true : false;
+			_b3FlickDownEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable3PanDown");
 
 			_str3FlickDownActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickDownActionPathRegName);
@@ -1247,7 +1247,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n3FlickDownEnable == false)
+				if (_b3FlickDownEnable == false)
 					return 0;
 				return _n3FlickDownAction;
 			}
@@ -1259,10 +1259,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n3FlickDownAction, "Gesture", str3FlickDownActionRegName);
 				}
 
-				if (_n3FlickDownEnable != (_n3FlickDownAction != 0 ? true : false))
+				if (_b3FlickDownEnable != (_n3FlickDownAction != 0 ? true : false))
 				{
-					_n3FlickDownEnable = _n3FlickDownAction != 0 ? true : false;
-					SaveSettingToReg(_n3FlickDownEnable ? 1 : 0, "Gesture", str3FlickDownEnableRegName);
+					_b3FlickDownEnable = _n3FlickDownAction != 0 ? true : false;
+					SaveSettingToReg(_b3FlickDownEnable ? 1 : 0, "Gesture", str3FlickDownEnableRegName);
 				}
 
 				if (value == 6) //Background App
@@ -1292,7 +1292,7 @@ namespace TalraVex._8xx
 		private const string str3FlickLeftActionRegName = "3PanLeftFunc";
 		private const string str3FlickLeftEnableRegName = "Enable3PanLeft";
 		private int _n3FlickLeftAction;
-		private bool _n3FlickLeftEnable;
+		private bool _b3FlickLeftEnable;
 
 		public void Get3FlickLeftActionFromReg()
 		{
@@ -1301,7 +1301,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 3PanLeftFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlickLeftEnableRegName);
-			_n3FlickLeftEnable = result != 0 ? true : false;
+			_b3FlickLeftEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable3PanLeft");
 
 			_str3FlickLeftActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickLeftActionPathRegName);
@@ -1312,7 +1312,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n3FlickLeftEnable == false)
+				if (_b3FlickLeftEnable == false)
 					return 0;
 				return _n3FlickLeftAction;
 			}
@@ -1324,10 +1324,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n3FlickLeftAction, "Gesture", str3FlickLeftActionRegName);
 				}
 
-				if (_n3FlickLeftEnable != (_n3FlickLeftAction != 0 ? true : false))
+				if (_b3FlickLeftEnable != (_n3FlickLeftAction != 0 ? true : false))
 				{
-					_n3FlickLeftEnable = _n3FlickLeftAction != 0 ? true : false;
-					SaveSettingToReg(_n3FlickLeftEnable ? 1 : 0, "Gesture", str3FlickLeftEnableRegName);
+					_b3FlickLeftEnable = _n3FlickLeftAction != 0 ? true : false;
+					SaveSettingToReg(_b3FlickLeftEnable ? 1 : 0, "Gesture", str3FlickLeftEnableRegName);
 				}
 
 				if (value == 6) //Background App
@@ -1357,7 +1357,7 @@ namespace TalraVex._8xx
 		private const string str3FlickRightActionRegName = "3PanRightFunc";
 		private const string str3FlickRightEnableRegName = "Enable3PanRight";
 		private int _n3FlickRightAction;
-		private bool _n3FlickRightEnable;
+		private bool _b3FlickRightEnable;
 
 		public void Get3FlickRightActionFromReg()
 		{
@@ -1366,7 +1366,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 3PanRightFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3FlickRightEnableRegName);
-			_n3FlickRightEnable = result != 0 ? true : false;
+			_b3FlickRightEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable3PanRight");
 
 			_str3FlickRightActionPath = GetSettingFromRegSz(1, "Gesture", str3FlickRightActionPathRegName);
@@ -1377,7 +1377,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n3FlickRightEnable == false)
+				if (_b3FlickRightEnable == false)
 					return 0;
 				return _n3FlickRightAction;
 			}
@@ -1389,10 +1389,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n3FlickRightAction, "Gesture", str3FlickRightActionRegName);
 				}
 
-				if (_n3FlickRightEnable != (_n3FlickRightAction != 0 ? true : false))
+				if (_b3FlickRightEnable != (_n3FlickRightAction != 0 ? true : false))
 				{
-					_n3FlickRightEnable = _n3FlickRightAction != 0 ? true : false;
-					SaveSettingToReg(_n3FlickRightEnable ? 1 : 0, "Gesture", str3FlickRightEnableRegName);
+					_b3FlickRightEnable = _n3FlickRightAction != 0 ? true : false;
+					SaveSettingToReg(_b3FlickRightEnable ? 1 : 0, "Gesture", str3FlickRightEnableRegName);
 				}
 
 				if (value == 6) //Background App
@@ -1422,7 +1422,7 @@ namespace TalraVex._8xx
 		private const string str3PressActionRegName = "3TapFunc";
 		private const string str3PressEnableRegName = "Enable3Tap";
 		private int _n3PressAction;
-		private bool _n3PressEnable;
+		private bool _b3PressEnable;
 
 		public void Get3PressActionFromReg()
 		{
@@ -1431,7 +1431,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 3TapFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str3PressEnableRegName);
-			_n3PressEnable = result != 0 ? true : false;
+			_b3PressEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable3Tap");
 
 			_str3PressActionPath = GetSettingFromRegSz(1, "Gesture", str3PressActionPathRegName);
@@ -1442,7 +1442,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n3PressEnable == false)
+				if (_b3PressEnable == false)
 					return 0;
 				return _n3PressAction;
 			}
@@ -1454,10 +1454,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n3PressAction, "Gesture", str3PressActionRegName);
 				}
 
-				if (_n3PressEnable != (_n3PressAction != 0 ? true : false))
+				if (_b3PressEnable != (_n3PressAction != 0 ? true : false))
 				{
-					_n3PressEnable = _n3PressAction != 0 ? true : false;
-					SaveSettingToReg(_n3PressEnable ? 1 : 0, "Gesture", str3PressEnableRegName);
+					_b3PressEnable = _n3PressAction != 0 ? true : false;
+					SaveSettingToReg(_b3PressEnable ? 1 : 0, "Gesture", str3PressEnableRegName);
 				}
 
 				if (value == 6) //Background App
@@ -1470,7 +1470,7 @@ namespace TalraVex._8xx
 		private const string str4FlicksActionRegName = "4PanFunc";
 		private const string str4FlicksEnableRegName = "Enable4Pan";
 		private int _n4FlicksAction;
-		private bool _n4FlicksEnable;
+		private bool _b4FlicksEnable;
 
 		public void Get4FlicksActionFromReg()
 		{
@@ -1479,7 +1479,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 4PanFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlicksEnableRegName);
-			_n4FlicksEnable = result != 0 ? true : false;
+			_b4FlicksEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable4Pan");
 		}
 
@@ -1487,7 +1487,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n4FlicksEnable == false)
+				if (_b4FlicksEnable == false)
 					return 0;
 				return _n4FlicksAction;
 			}
@@ -1499,10 +1499,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n4FlicksAction, "Gesture", str4FlicksActionRegName);
 				}
 
-				if (_n4FlicksEnable != (_n4FlicksAction != 0 ? true : false))
+				if (_b4FlicksEnable != (_n4FlicksAction != 0 ? true : false))
 				{
-					_n4FlicksEnable = _n4FlicksAction != 0 ? true : false;
-					SaveSettingToReg(_n4FlicksEnable ? 1 : 0, "Gesture", str4FlicksEnableRegName);
+					_b4FlicksEnable = _n4FlicksAction != 0 ? true : false;
+					SaveSettingToReg(_b4FlicksEnable ? 1 : 0, "Gesture", str4FlicksEnableRegName);
 				}
 			}
 		}
@@ -1529,7 +1529,7 @@ namespace TalraVex._8xx
 		private const string str4FlickUpActionRegName = "4PanUpFunc";
 		private const string str4FlickUpEnableRegName = "Enable4PanUp";
 		private int _n4FlickUpAction;
-		private bool _n4FlickUpEnable;
+		private bool _b4FlickUpEnable;
 
 		public void Get4FlickUpActionFromReg()
 		{
@@ -1538,7 +1538,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 4PanUpFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlickUpEnableRegName);
-			_n4FlickUpEnable = result != 0 ? true : false;
+			_b4FlickUpEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable4PanUp");
 
 			_str4FlickUpActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickUpActionPathRegName);
@@ -1549,7 +1549,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n4FlickUpEnable == false)
+				if (_b4FlickUpEnable == false)
 					return 0;
 				return _n4FlickUpAction;
 			}
@@ -1561,10 +1561,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n4FlickUpAction, "Gesture", str4FlickUpActionRegName);
 				}
 
-				if (_n4FlickUpEnable != (_n4FlickUpAction != 0 ? true : false))
+				if (_b4FlickUpEnable != (_n4FlickUpAction != 0 ? true : false))
 				{
-					_n4FlickUpEnable = _n4FlickUpAction != 0 ? true : false;
-					SaveSettingToReg(_n4FlickUpEnable ? 1 : 0, "Gesture", str4FlickUpEnableRegName);
+					_b4FlickUpEnable = _n4FlickUpAction != 0 ? true : false;
+					SaveSettingToReg(_b4FlickUpEnable ? 1 : 0, "Gesture", str4FlickUpEnableRegName);
 				}
 
 				if (value == 6) //Background App
@@ -1594,7 +1594,7 @@ namespace TalraVex._8xx
 		private const string str4FlickDownActionRegName = "4PanDownFunc";
 		private const string str4FlickDownEnableRegName = "Enable4PanDown";
 		private int _n4FlickDownAction;
-		private bool _n4FlickDownEnable;
+		private bool _b4FlickDownEnable;
 
 		public void Get4FlickDownActionFromReg()
 		{
@@ -1603,7 +1603,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 4PanDownFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlickDownEnableRegName);
-			_n4FlickDownEnable = result != 0 ? true : false;
+			_b4FlickDownEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable4PanDown");
 
 			_str4FlickDownActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickDownActionPathRegName);
@@ -1614,7 +1614,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n4FlickDownEnable == false)
+				if (_b4FlickDownEnable == false)
 					return 0;
 				return _n4FlickDownAction;
 			}
@@ -1626,10 +1626,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n4FlickDownAction, "Gesture", str4FlickDownActionRegName);
 				}
 
-				if (_n4FlickDownEnable != (_n4FlickDownAction != 0 ? true : false))
+				if (_b4FlickDownEnable != (_n4FlickDownAction != 0 ? true : false))
 				{
-					_n4FlickDownEnable = _n4FlickDownAction != 0 ? true : false;
-					SaveSettingToReg(_n4FlickDownEnable ? 1 : 0, "Gesture", str4FlickDownEnableRegName);
+					_b4FlickDownEnable = _n4FlickDownAction != 0 ? true : false;
+					SaveSettingToReg(_b4FlickDownEnable ? 1 : 0, "Gesture", str4FlickDownEnableRegName);
 				}
 
 				if (value == 6) //Background App
@@ -1659,7 +1659,7 @@ namespace TalraVex._8xx
 		private const string str4FlickLeftActionRegName = "4PanLeftFunc";
 		private const string str4FlickLeftEnableRegName = "Enable4PanLeft";
 		private int _n4FlickLeftAction;
-		private bool _n4FlickLeftEnable;
+		private bool _b4FlickLeftEnable;
 
 		public void Get4FlickLeftActionFromReg()
 		{
@@ -1668,7 +1668,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 4PanLeftFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlickLeftEnableRegName);
-			_n4FlickLeftEnable = result != 0 ? true : false;
+			_b4FlickLeftEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable4PanLeft");
 
 			_str4FlickLeftActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickLeftActionPathRegName);
@@ -1679,7 +1679,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n4FlickLeftEnable == false)
+				if (_b4FlickLeftEnable == false)
 					return 0;
 				return _n4FlickLeftAction;
 			}
@@ -1691,10 +1691,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n4FlickLeftAction, "Gesture", str4FlickLeftActionRegName);
 				}
 
-				if (_n4FlickLeftEnable != (_n4FlickLeftAction != 0 ? true : false))
+				if (_b4FlickLeftEnable != (_n4FlickLeftAction != 0 ? true : false))
 				{
-					_n4FlickLeftEnable = _n4FlickLeftAction != 0 ? true : false;
-					SaveSettingToReg(_n4FlickLeftEnable ? 1 : 0, "Gesture", str4FlickLeftEnableRegName);
+					_b4FlickLeftEnable = _n4FlickLeftAction != 0 ? true : false;
+					SaveSettingToReg(_b4FlickLeftEnable ? 1 : 0, "Gesture", str4FlickLeftEnableRegName);
 				}
 
 				if (value == 6) //Background App
@@ -1724,7 +1724,7 @@ namespace TalraVex._8xx
 		private const string str4FlickRightActionRegName = "4PanRightFunc";
 		private const string str4FlickRightEnableRegName = "Enable4PanRight";
 		private int _n4FlickRightAction;
-		private bool _n4FlickRightEnable;
+		private bool _b4FlickRightEnable;
 
 		public void Get4FlickRightActionFromReg()
 		{
@@ -1733,7 +1733,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 4PanRightFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4FlickRightEnableRegName);
-			_n4FlickRightEnable = result != 0 ? true : false;
+			_b4FlickRightEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable4PanRight");
 
 			_str4FlickRightActionPath = GetSettingFromRegSz(1, "Gesture", str4FlickRightActionPathRegName);
@@ -1744,7 +1744,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n4FlickRightEnable == false)
+				if (_b4FlickRightEnable == false)
 					return 0;
 				return _n4FlickRightAction;
 			}
@@ -1756,10 +1756,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n4FlickRightAction, "Gesture", str4FlickRightActionRegName);
 				}
 
-				if (_n4FlickRightEnable != (_n4FlickRightAction != 0 ? true : false))
+				if (_b4FlickRightEnable != (_n4FlickRightAction != 0 ? true : false))
 				{
-					_n4FlickRightEnable = _n4FlickRightAction != 0 ? true : false;
-					SaveSettingToReg(_n4FlickRightEnable ? 1 : 0, "Gesture", str4FlickRightEnableRegName);
+					_b4FlickRightEnable = _n4FlickRightAction != 0 ? true : false;
+					SaveSettingToReg(_b4FlickRightEnable ? 1 : 0, "Gesture", str4FlickRightEnableRegName);
 				}
 
 				if (value == 6) //Background App
@@ -1789,7 +1789,7 @@ namespace TalraVex._8xx
 		private const string str4PressActionRegName = "4TapFunc";
 		private const string str4PressEnableRegName = "Enable4Tap";
 		private int _n4PressAction;
-		private bool _n4PressEnable;
+		private bool _b4PressEnable;
 
 		public void Get4PressActionFromReg()
 		{
@@ -1798,7 +1798,7 @@ namespace TalraVex._8xx
 			Debug.WriteLineIf(result == null, "Read registry error 4TapFunc");
 
 			result = GetNullableSettingFromReg(0, "Gesture", str4PressEnableRegName);
-			_n4PressEnable = result != 0 ? true : false;
+			_b4PressEnable = result != 0 ? true : false;
 			Debug.WriteLineIf(result == null, "Read registry error Enable4Tap");
 
 			_str4PressActionPath = GetSettingFromRegSz(1, "Gesture", str4PressActionPathRegName);
@@ -1809,7 +1809,7 @@ namespace TalraVex._8xx
 		{
 			get
 			{
-				if (_n4PressEnable == false)
+				if (_b4PressEnable == false)
 					return 0;
 				return _n4PressAction;
 			}
@@ -1821,10 +1821,10 @@ namespace TalraVex._8xx
 					SaveSettingToReg(_n4PressAction, "Gesture", str4PressActionRegName);
 				}
 
-				if (_n4PressEnable != (_n4PressAction != 0 ? true : false))
+				if (_b4PressEnable != (_n4PressAction != 0 ? true : false))
 				{
-					_n4PressEnable = _n4PressAction != 0 ? true : false;
-					SaveSettingToReg(_n4PressEnable ? 1 : 0, "Gesture", str4PressEnableRegName);
+					_b4PressEnable = _n4PressAction != 0 ? true : false;
+					SaveSettingToReg(_b4PressEnable ? 1 : 0, "Gesture", str4PressEnableRegName);
 				}
 
 				if (value == 6) //Background App
