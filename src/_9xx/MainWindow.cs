@@ -323,10 +323,10 @@ namespace TalraVex._9xx
 
 			// Each change raised by the view model is sent to the driver and then saved.
 			var propertyChangedHandler = new PropertyChangedHandler(TouchpadProperties);
-			propertyChangedHandler.RegisterHandler(() => TouchpadProperties.PointerSpeedValue, OnIsPointerSpeedValueChanged);
+			propertyChangedHandler.RegisterHandler(() => TouchpadProperties.PointerSpeedValue, OnPointerSpeedValueChanged);
 			propertyChangedHandler.RegisterHandler(() => TouchpadProperties.IsEnableTapSelect, OnIsEnableTapSelectChanged);
 			propertyChangedHandler.RegisterHandler(() => TouchpadProperties.IsEnableDrag, OnIsEnableDragChanged);
-			propertyChangedHandler.RegisterHandler(() => TouchpadProperties.TouchTapSpeedValue, OnIsTouchTapSpeedValueChanged);
+			propertyChangedHandler.RegisterHandler(() => TouchpadProperties.TouchTapSpeedValue, OnTouchTapSpeedValueChanged);
 
 			propertyChangedHandler.RegisterHandler(() => TouchpadProperties.LeftBtnAction, LeftBtnActionChanged);
 			propertyChangedHandler.RegisterHandler(() => TouchpadProperties.MiddleBtnAction, MiddleBtnActionChanged);
@@ -342,7 +342,7 @@ namespace TalraVex._9xx
 		
 
 		#region ==None_HID_Event==
-		private void OnIsPointerSpeedValueChanged(object obj)
+		private void OnPointerSpeedValueChanged(object obj)
 		{
 			// The driver gets the value before the registry, so a failed save still changes the
 			// device.
@@ -371,7 +371,7 @@ namespace TalraVex._9xx
 			SetRegWatch();
 		}
 
-		private void OnIsTouchTapSpeedValueChanged(object obj)
+		private void OnTouchTapSpeedValueChanged(object obj)
 		{
 			IOCtl.ioctl_set_sp_tap_settings((uint)(TouchpadProperties.IsEnableDrag ? 1 : 0), (uint)(TouchpadProperties.TouchTapSpeedValue));
 			ClearRegWatch();
