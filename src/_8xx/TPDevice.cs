@@ -457,7 +457,7 @@ namespace TalraVex._8xx
 
 		#endregion
 
-		#region TouchpadEnabledStaus
+		#region TouchpadEnabledStatus
 
 		private bool _bTouchpadEnabledStatus;
 
